@@ -1,0 +1,14 @@
+using FluentValidation;
+
+namespace ApplianceRepair.CustomerService.Application.Commands.Jobs.DeleteCustomer
+{
+    /// <summary>
+    /// Has no rules, so every DeleteJobCommand passes validation.
+    /// </summary>
+    public class DeleteJobCommandValidator : AbstractValidator<DeleteJobCommand>
+    {
+        public DeleteJobCommandValidator()
+        {
+        }
+    }
+}
