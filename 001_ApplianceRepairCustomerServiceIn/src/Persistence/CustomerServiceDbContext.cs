@@ -124,7 +124,7 @@ namespace ApplianceRepair.CustomerService.Infrastructure.Persistence
             // foreign key.
             builder.OwnsMany(p => p.Appliances, a =>
             {
-                a.HasForeignKey("JobId");
+                a.WithOwner().HasForeignKey("JobId");
 
                 a.Property<Guid>("Id");
 

@@ -6,7 +6,6 @@ using System;
 using ApplianceRepair.CustomerService.Core.Model.Customers;
 using ApplianceRepair.CustomerService.Core.Model.Jobs;
 using ApplianceRepair.SharedKernel.ValueObjects;
-using ApplianceRepair.SharedKernel.Extensions;
 
 namespace ApplianceRepair.CustomerService.Infrastructure.Persistence
 {

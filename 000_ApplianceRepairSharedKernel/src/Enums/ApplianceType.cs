@@ -1,0 +1,10 @@
+namespace ApplianceRepair.SharedKernel.Enums
+{
+    /// <summary>
+    /// Stored as text with the default SQL "0", which EF uses for the value 0, so no member is 0.
+    /// </summary>
+    public enum ApplianceType
+    {
+        Stove = 1
+    }
+}

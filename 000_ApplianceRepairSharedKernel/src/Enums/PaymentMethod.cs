@@ -1,0 +1,8 @@
+namespace ApplianceRepair.SharedKernel.Enums
+{
+    public enum PaymentMethod
+    {
+        Cash,
+        Check
+    }
+}

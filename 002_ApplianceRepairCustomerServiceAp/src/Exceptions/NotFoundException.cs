@@ -1,0 +1,12 @@
+using System;
+
+namespace ApplianceRepair.CustomerService.Application.Exceptions
+{
+    public class NotFoundException : Exception
+    {
+        public NotFoundException(string name, object key)
+            : base($"Entity \"{name}\" ({key}) was not found.")
+        {
+        }
+    }
+}
