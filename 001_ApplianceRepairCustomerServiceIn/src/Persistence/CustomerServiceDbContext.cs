@@ -2,6 +2,7 @@ using System;
 using ApplianceRepair.CustomerService.Core.Model.Customers;
 using ApplianceRepair.CustomerService.Core.Model.Jobs;
 using ApplianceRepair.SharedKernel.Enums;
+using ApplianceRepair.SharedKernel.Model.Identity;
 using ApplianceRepair.SharedKernel.ValueObjects;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
@@ -31,11 +32,20 @@ namespace ApplianceRepair.CustomerService.Infrastructure.Persistence
         {
             base.OnModelCreating(builder);
 
+            // The identity types are values owned by the entity that holds them, not tables of
+            // their own.
+            builder.Owned<JobId>();
+            builder.Owned<CustomerId>();
+            builder.Owned<TechnicianId>();
+            builder.Owned<OrderId>();
+
             builder.Entity<Customer>(ConfigureCustomer);
 
             builder.Entity<Job>(ConfigureJob);
 
             builder.Entity<Visit>(ConfigureVisit);
+
+            builder.Seed();
         }
 
         private void ConfigureCustomer(EntityTypeBuilder<Customer> builder)

@@ -133,7 +133,8 @@ namespace ApplianceRepair.CustomerService.Infrastructure.Persistence
                 new
                 {
                     Id = jobId,
-                    CustomerId = id1,
+                    IsForTenant = false,
+                    IsPaid = false,
                     ApplianceCount = 1,
                     RepeatCount = 0,
                     IsRecall = false,
@@ -146,6 +147,15 @@ namespace ApplianceRepair.CustomerService.Infrastructure.Persistence
                     CreatedOn = DateTimeOffset.UtcNow
                 }
             );
+
+            // The job's owned CustomerId is keyed by JobId and refers to the first customer.
+            modelBuilder.Entity<Job>().OwnsOne(x => x.CustomerId)
+                .HasData(new
+                {
+                    JobId = jobId,
+                    Id = id1
+                }
+                );
 
             // The job's owned address is keyed by JobId and copies the first customer's address.
             modelBuilder.Entity<Job>().OwnsOne(x => x.Address)
@@ -177,6 +187,7 @@ namespace ApplianceRepair.CustomerService.Infrastructure.Persistence
                 .HasData(new
                 {
                     JobId = jobId,
+                    Id = Guid.NewGuid(),
                     Manufacturer = "Gallery",
                     Model = "GE",
                     Serial = "",

@@ -34,12 +34,14 @@ namespace ApplianceRepair.CustomerService.Infrastructure.Repositories
 
         /// <summary>
         /// Relies on enum order: every status declared below Cancelled counts as open, so any new
-        /// status must be placed on the correct side of Cancelled.
+        /// status must be placed on the correct side of Cancelled. The status is stored as its
+        /// name, so the open statuses are listed here rather than compared in the database.
         /// </summary>
         public List<Job> GetOpenJobsForCustomer(Guid customerId)
         {
+            var openStatuses = Enum.GetValues<JobStatus>().Where(s => s < JobStatus.Cancelled).ToList();
             return _dbContext.Jobs
-                .Where(j => j.CustomerId.Id == customerId && j.Status < JobStatus.Cancelled)
+                .Where(j => j.CustomerId.Id == customerId && openStatuses.Contains(j.Status))
                 .ToList();
         }
     }
