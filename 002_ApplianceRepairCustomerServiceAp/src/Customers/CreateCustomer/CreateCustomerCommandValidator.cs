@@ -39,7 +39,8 @@ namespace ApplianceRepair.CustomerService.Application.Commands.Customers.CreateC
             // No NotEmpty rule, so a null or empty email is accepted and only a non-empty one is
             // format-checked.
             RuleFor(x => x.Email)
-                .EmailAddress().WithMessage("Email Address is not Valid.");    
+                .EmailAddress().WithMessage("Email Address is not Valid.")
+                .When(x => !string.IsNullOrEmpty(x.Email));    
         }
     }
 }

@@ -40,7 +40,8 @@ namespace ApplianceRepair.CustomerService.Application.Commands.Customers.UpdateC
                 .Matches("^\\(?([0-9]{3})\\)?[-. ]?([0-9]{3})[-. ]?([0-9]{4})$").WithMessage("The Phone Number is not Valid.")
                 .MaximumLength(10).WithMessage("The Phone Number is to long.");
             RuleFor(x => x.Email)
-                .EmailAddress().WithMessage("Email Address is not Valid.");
+                .EmailAddress().WithMessage("Email Address is not Valid.")
+                .When(x => !string.IsNullOrEmpty(x.Email));
         }
     }
 }

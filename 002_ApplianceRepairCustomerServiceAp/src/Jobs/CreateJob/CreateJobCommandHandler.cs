@@ -20,7 +20,7 @@ namespace ApplianceRepair.CustomerService.Application.Commands.Jobs.CreateJob
         private readonly ICustomerRepository _customerRepository;
         private readonly ILogger _logger;
 
-        public CreateJobCommandHandler(IJobRepository jobRepository, ICustomerRepository customerRepository, ILogger logger)
+        public CreateJobCommandHandler(IJobRepository jobRepository, ICustomerRepository customerRepository, ILogger<CreateJobCommandHandler> logger)
         {
             _jobRepository = jobRepository;
             _customerRepository = customerRepository;

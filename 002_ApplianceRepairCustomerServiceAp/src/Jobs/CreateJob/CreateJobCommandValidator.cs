@@ -44,17 +44,19 @@ namespace ApplianceRepair.CustomerService.Application.Commands.Jobs.CreateJob
                 .Matches(@"^\(?([0-9]{3})\)?[-. ]?([0-9]{3})[-. ]?([0-9]{4})$")
                     .WithMessage("The Phone Number is not Valid.");
             // An empty Email is allowed; EmailAddress checks only non-empty values.
-            RuleFor(x => x.Email).EmailAddress().WithMessage("Email Address is not Valid.");
+            RuleFor(x => x.Email).EmailAddress().WithMessage("Email Address is not Valid.")
+                .When(x => !string.IsNullOrEmpty(x.Email));
             RuleFor(x => x.ReasonForService).NotEmpty().WithMessage("Reason for Service is Required.")
                 .MaximumLength(100)
                 .WithMessage("must be fewer than 100 characters");
             RuleFor(x => x.Notes)
                 .MaximumLength(255)
                 .WithMessage("must be fewer than 255 characters");
-            // Throws rather than fails if Appliances is null; each item is not passed to
-            // AppliancesValidator here.
+            // Throws rather than fails if Appliances is null; each item is passed to
+            // AppliancesValidator.
             RuleFor(x => x.Appliances)
                 .Must(a => a.Count >= 1);
+            RuleForEach(x => x.Appliances).SetValidator(new AppliancesValidator());
         }
     }
 }
