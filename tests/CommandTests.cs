@@ -64,6 +64,10 @@ namespace ApplianceRepair.CustomerService.Tests
 
             Assert.True(result.IsSuccess);
             Assert.Equal("Lee", new CustomerRepository(_db.NewContext()).GetById((Guid)result.Result).LastName);
+            var oneLine = NewCustomer("Kerr");
+            oneLine.StreetLine2 = null;
+            oneLine.PhoneNumber = "(555) 010-0011";
+            Assert.True(_db.Send(oneLine).IsSuccess);
         }
 
         [Fact]
@@ -82,6 +86,10 @@ namespace ApplianceRepair.CustomerService.Tests
             Assert.Equal("Anna", stored.FirstName);
             Assert.Equal("3 Oak St.", stored.Address.StreetLine1);
             Assert.Equal("anna@mail.example", stored.ContactDetails.Email);
+            update.StreetLine2 = "";
+            update.PhoneNumber = "555-010-0010";
+            _db.Send(update);
+            Assert.Equal("555-010-0010", new CustomerRepository(_db.NewContext()).GetById(id).ContactDetails.PhoneNumber);
             update.Id = Guid.NewGuid();
             Assert.Throws<NotFoundException>(() => _db.Send(update));
         }
@@ -107,6 +115,11 @@ namespace ApplianceRepair.CustomerService.Tests
             Assert.Equal(customer.Id, job.CustomerId.Id);
             Assert.Equal("GE", Assert.Single(job.Appliances).Manufacturer);
             Assert.Equal(JobStatus.Open, job.Status);
+            var oneLine = NewJob("Kerr");
+            oneLine.StreetLine2 = "";
+            oneLine.PhoneNumber = "(555) 010-0011";
+            oneLine.Appliances[0].Age = "7";
+            CreateJob(oneLine);
         }
 
         [Fact]
@@ -185,7 +198,7 @@ namespace ApplianceRepair.CustomerService.Tests
             Assert.Contains(Assert.Throws<ValidationException>(() => _db.Send(update)).Errors, e => e.PropertyName == "Email");
 
             var job = NewJob();
-            job.Appliances[0].Age = "7";
+            job.Appliances[0].Age = "x";
             Assert.Contains(Assert.Throws<ValidationException>(() => _db.Send(job)).Errors, e => e.PropertyName == "Appliances[0].Age");
             Assert.Equal(1, JobCount());
         }

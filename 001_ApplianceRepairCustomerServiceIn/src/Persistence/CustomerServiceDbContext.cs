@@ -77,7 +77,7 @@ namespace ApplianceRepair.CustomerService.Infrastructure.Persistence
 
             builder.OwnsOne(c => c.ContactDetails, cd =>
             {
-                cd.Property(c => c.PhoneNumber).HasMaxLength(12);
+                cd.Property(c => c.PhoneNumber).HasMaxLength(14);
                 cd.Property(c => c.Email).HasMaxLength(40);
             });
 
@@ -126,7 +126,7 @@ namespace ApplianceRepair.CustomerService.Infrastructure.Persistence
 
             builder.OwnsOne(j => j.ContactDetails, cd =>
             {
-                cd.Property(j => j.PhoneNumber).HasMaxLength(12);
+                cd.Property(j => j.PhoneNumber).HasMaxLength(14);
                 cd.Property(j => j.Email).HasMaxLength(40);
             });
 
@@ -163,10 +163,10 @@ namespace ApplianceRepair.CustomerService.Infrastructure.Persistence
 
             builder.OwnsOne(v => v.TimeSpent, t =>
             {
-                // The "date" column type keeps only the calendar date, so any time of day on Start
-                // and End is not stored.
-                t.Property(p => p.Start).HasColumnType("date");
-                t.Property(p => p.End).HasColumnType("date");
+                // The "datetime2" column type keeps the time of day on Start and End as well as the
+                // date.
+                t.Property(p => p.Start).HasColumnType("datetime2");
+                t.Property(p => p.End).HasColumnType("datetime2");
             });
         }
 

@@ -27,7 +27,7 @@ namespace ApplianceRepair.CustomerService.Application.Commands.Customers.CreateC
         [MaxLength(40, ErrorMessage = "The Max length is 40")]
         public string StreetLine1 { get; set; }
         /// <summary>
-        /// Optional here, but the validator requires it with NotEmpty.
+        /// Optional here, and the validator checks only its length.
         /// </summary>
         [Display(Name = "Address Line 2:")]
         [MaxLength(20, ErrorMessage = "The Max length is 20")]

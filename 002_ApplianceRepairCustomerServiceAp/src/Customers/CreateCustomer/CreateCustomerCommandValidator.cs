@@ -18,10 +18,8 @@ namespace ApplianceRepair.CustomerService.Application.Commands.Customers.CreateC
             RuleFor(x => x.StreetLine1)
                 .MaximumLength(40).WithMessage("Must be fewer than 40 letters.")
                 .NotEmpty().WithMessage("The Address is Required.");
-            // NotEmpty runs first, so a missing line 2 is rejected even though the command marks
-            // it optional.
+            // Line 2 is optional, as the command marks it; only its length is checked.
             RuleFor(x => x.StreetLine2)
-                .NotEmpty()
                 .MaximumLength(20).WithMessage("must be fewer than 20 letters.");
             RuleFor(x => x.City)
                 .NotEmpty()
@@ -30,12 +28,11 @@ namespace ApplianceRepair.CustomerService.Application.Commands.Customers.CreateC
                 .MaximumLength(2).WithMessage("Please use your state abbreviation, i.e MA");
             RuleFor(x => x.Zipcode)  
                 .MaximumLength(5).WithMessage("Only first 5 digits required.");
-            // Allows 12 characters, so "555-123-4567" passes here though the update validator caps
-            // at 10.
+            // The pattern allows up to 14 characters, as in "(555) 123-4567".
             RuleFor(x => x.PhoneNumber)
                 .NotEmpty().WithMessage("The Phone Number is Required.")
                 .Matches("^\\(?([0-9]{3})\\)?[-. ]?([0-9]{3})[-. ]?([0-9]{4})$").WithMessage("The Phone Number is not Valid.")
-                .MaximumLength(12).WithMessage("The Phone Number is to long.");
+                .MaximumLength(14).WithMessage("The Phone Number is to long.");
             // No NotEmpty rule, so a null or empty email is accepted and only a non-empty one is
             // format-checked.
             RuleFor(x => x.Email)

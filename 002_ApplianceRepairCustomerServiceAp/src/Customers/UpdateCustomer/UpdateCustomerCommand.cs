@@ -27,10 +27,9 @@ namespace ApplianceRepair.CustomerService.Application.Commands.Customers.UpdateC
         public string StreetLine1 { get; set; }
 
         /// <summary>
-        /// Unlike CreateJobCommand, these properties have no defaults, so unbound ones stay null
-        /// and Required rejects them.
+        /// Optional. Unlike CreateJobCommand, these properties have no defaults, so unbound ones
+        /// stay null.
         /// </summary>
-        [Required]
         [Display(Name = "Address Line 2:")]
         [MaxLength(20, ErrorMessage = "The Max length is 20")]
         public string StreetLine2 { get; set; }

@@ -4,7 +4,7 @@ namespace ApplianceRepair.CustomerService.Application.Commands.Customers.UpdateC
 {
     /// <summary>
     /// Validates UpdateCustomerCommand despite its name; field rules mirror
-    /// CreateCustomerCommandValidator except the phone length cap.
+    /// CreateCustomerCommandValidator.
     /// </summary>
     public class UpdateJobCommandValidator : AbstractValidator<UpdateCustomerCommand>
     {
@@ -21,9 +21,8 @@ namespace ApplianceRepair.CustomerService.Application.Commands.Customers.UpdateC
             RuleFor(x => x.StreetLine1)
                 .MaximumLength(40).WithMessage("must be fewer than 40 letters.")
                 .NotEmpty().WithMessage("The Address is Required.");
-            // Unlike the CreateCustomerCommand attributes, line 2 is required here.
+            // Line 2 is optional, as in the CreateCustomerCommand attributes.
             RuleFor(x => x.StreetLine2)
-                .NotEmpty()
                 .MaximumLength(20).WithMessage("must be fewer than 20 letters.");
             RuleFor(x => x.City)
                 .NotEmpty()
@@ -33,12 +32,11 @@ namespace ApplianceRepair.CustomerService.Application.Commands.Customers.UpdateC
             RuleFor(x => x.Zipcode)
                 .MaximumLength(5).WithMessage("Only first 5 digits required.");
             // The pattern accepts 10 digits with optional separators, e.g. "(555) 123-4567" is 14
-            // characters, so only unseparated forms like "5551234567" also pass this 10-character
-            // cap.
+            // characters, which this cap lets through.
             RuleFor(x => x.PhoneNumber)
                 .NotEmpty().WithMessage("The Phone Number is Required.")
                 .Matches("^\\(?([0-9]{3})\\)?[-. ]?([0-9]{3})[-. ]?([0-9]{4})$").WithMessage("The Phone Number is not Valid.")
-                .MaximumLength(10).WithMessage("The Phone Number is to long.");
+                .MaximumLength(14).WithMessage("The Phone Number is to long.");
             RuleFor(x => x.Email)
                 .EmailAddress().WithMessage("Email Address is not Valid.")
                 .When(x => !string.IsNullOrEmpty(x.Email));

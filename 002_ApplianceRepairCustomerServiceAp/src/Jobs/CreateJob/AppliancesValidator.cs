@@ -7,11 +7,11 @@ namespace ApplianceRepair.CustomerService.Application.Commands.Jobs.CreateJob
     {
         public AppliancesValidator()
         {
-            // Matches requires exactly two digits, so "7" fails while "07" and "99" pass;
-            // MaximumLength(2) adds nothing beyond that.
+            // Matches takes one or two digits, so "7", "07" and "99" pass; MaximumLength(2) adds
+            // nothing beyond that.
             RuleFor(x => x.Age)
                 .MaximumLength(2).WithMessage("must be fewer than 2 characters")
-                .Matches("^[0-9]{2}$").WithMessage("Must be a Number");
+                .Matches("^[0-9]{1,2}$").WithMessage("Must be a Number");
 
             // Manufacturer, Model and Serial have length limits only, so empty values pass.
             RuleFor(x => x.Manufacturer)

@@ -23,10 +23,8 @@ namespace ApplianceRepair.CustomerService.Application.Commands.Jobs.CreateJob
             RuleFor(x => x.StreetLine1)
                 .NotEmpty().WithMessage("The Address is Required.")
                 .MaximumLength(40).WithMessage("must be fewer than 40 letters.");
-            // NotEmpty makes Address Line 2 required here, although the command marks only Address
-            // Line 1 as Required.
+            // Address Line 2 is optional, as the command marks only Address Line 1 as Required.
             RuleFor(x => x.StreetLine2)
-                .NotEmpty()
                 .MaximumLength(20).WithMessage("must be fewer than 20 letters.");
             RuleFor(x => x.City)
                 .NotEmpty().WithMessage("The City is Required")
@@ -35,12 +33,10 @@ namespace ApplianceRepair.CustomerService.Application.Commands.Jobs.CreateJob
                 .MaximumLength(2).WithMessage("Please use your state abbreviation, i.e MA");
             RuleFor(x => x.ZipCode)
                 .MaximumLength(5).WithMessage("Only first 5 digits required.");
-            // The pattern allows up to 14 characters, as in "(555) 123-4567", but
-            // MaximumLength(10) lets only 10 through, so only bare digits such as "5551234567"
-            // pass both.
+            // The pattern allows up to 14 characters, as in "(555) 123-4567".
             RuleFor(x => x.PhoneNumber)
                 .NotEmpty().WithMessage("The Phone Number is Required.")
-                .MaximumLength(10).WithMessage("The Phone Number is to long.")
+                .MaximumLength(14).WithMessage("The Phone Number is to long.")
                 .Matches(@"^\(?([0-9]{3})\)?[-. ]?([0-9]{3})[-. ]?([0-9]{4})$")
                     .WithMessage("The Phone Number is not Valid.");
             // An empty Email is allowed; EmailAddress checks only non-empty values.
