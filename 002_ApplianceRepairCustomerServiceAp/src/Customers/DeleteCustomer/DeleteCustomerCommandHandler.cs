@@ -5,13 +5,13 @@ using MediatR;
 
 namespace ApplianceRepair.CustomerService.Application.Commands.Customers.DeleteCustomer
 {
-    public class DeleteJobCommandHandler
+    public class DeleteCustomerCommandHandler
         : RequestHandler<DeleteCustomerCommand>
     {
 
         private readonly ICustomerRepository _customerRepository;
 
-        public DeleteJobCommandHandler(ICustomerRepository customerRepository)
+        public DeleteCustomerCommandHandler(ICustomerRepository customerRepository)
         {
             _customerRepository = customerRepository;
         }

@@ -3,12 +3,11 @@ using FluentValidation;
 namespace ApplianceRepair.CustomerService.Application.Commands.Customers.UpdateCustomer
 {
     /// <summary>
-    /// Validates UpdateCustomerCommand despite its name; field rules mirror
-    /// CreateCustomerCommandValidator.
+    /// Field rules mirror CreateCustomerCommandValidator.
     /// </summary>
-    public class UpdateJobCommandValidator : AbstractValidator<UpdateCustomerCommand>
+    public class UpdateCustomerCommandValidator : AbstractValidator<UpdateCustomerCommand>
     {
-        public UpdateJobCommandValidator()
+        public UpdateCustomerCommandValidator()
         {
             RuleFor(x => x.FirstName)
                 .MaximumLength(25).WithMessage("First Name must be less than 25 letters.")
