@@ -5,7 +5,7 @@ using ApplianceRepair.CustomerService.Application.Commands.Customers.CreateCusto
 using ApplianceRepair.CustomerService.Application.Commands.Customers.DeleteCustomer;
 using ApplianceRepair.CustomerService.Application.Commands.Customers.UpdateCustomer;
 using ApplianceRepair.CustomerService.Application.Commands.Jobs.CreateJob;
-using ApplianceRepair.CustomerService.Application.Commands.Jobs.DeleteCustomer;
+using ApplianceRepair.CustomerService.Application.Commands.Jobs.DeleteJob;
 using ApplianceRepair.CustomerService.Application.Exceptions;
 using ApplianceRepair.CustomerService.Application.Models;
 using ApplianceRepair.CustomerService.Application.Queries.Models;

@@ -1,6 +1,6 @@
 using FluentValidation;
 
-namespace ApplianceRepair.CustomerService.Application.Commands.Jobs.DeleteCustomer
+namespace ApplianceRepair.CustomerService.Application.Commands.Jobs.DeleteJob
 {
     /// <summary>
     /// Has no rules, so every DeleteJobCommand passes validation.

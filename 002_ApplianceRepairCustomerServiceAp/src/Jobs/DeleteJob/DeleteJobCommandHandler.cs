@@ -2,7 +2,7 @@ using ApplianceRepair.CustomerService.Application.Exceptions;
 using ApplianceRepair.CustomerService.Core.Interfaces;
 using MediatR;
 
-namespace ApplianceRepair.CustomerService.Application.Commands.Jobs.DeleteCustomer
+namespace ApplianceRepair.CustomerService.Application.Commands.Jobs.DeleteJob
 {
     public class DeleteJobCommandHandler : RequestHandler<DeleteJobCommand>
     {

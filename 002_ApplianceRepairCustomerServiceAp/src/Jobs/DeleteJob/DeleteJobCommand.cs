@@ -1,7 +1,7 @@
 using MediatR;
 using System;
 
-namespace ApplianceRepair.CustomerService.Application.Commands.Jobs.DeleteCustomer
+namespace ApplianceRepair.CustomerService.Application.Commands.Jobs.DeleteJob
 {
     public class DeleteJobCommand : IRequest
     {
