@@ -21,15 +21,13 @@ namespace ApplianceRepair.CustomerService.Application.Commands.Customers.CreateC
         {
             // Uses the static AutoMapper Mapper, so a Customer map from this command must be
             // configured at startup.
-            var command = Mapper.Map<Customer>(request);
+            var customer = Mapper.Map<Customer>(request);
             // The id comes from the entity Add returns, so the repository must return it with Id
             // set.
-            var id = _customerRepository.Add(command).Id;
+            var id = _customerRepository.Add(customer).Id;
 
             // Wraps the new customer's id as the create result.
-            var response = new CommandResult(id);
-
-            return response;
+            return new CommandResult(id);
         }
     }
 }

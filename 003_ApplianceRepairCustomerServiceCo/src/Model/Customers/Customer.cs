@@ -40,7 +40,7 @@ namespace ApplianceRepair.CustomerService.Core.Model.Customers
             Guard.ForNullOrEmpty(address, nameof(address));
             Guard.ForNullOrEmpty(contactDetails, nameof(contactDetails));
 
-            var c = new Customer
+            return new Customer
             {
                 Id = Guid.NewGuid(),
                 FirstName = firstName, 
@@ -48,8 +48,6 @@ namespace ApplianceRepair.CustomerService.Core.Model.Customers
                 Address = address,
                 ContactDetails = contactDetails
             };
-
-            return c;
         }
 
         public void UpdateName(string firstName, string lastName)

@@ -58,7 +58,7 @@ namespace ApplianceRepair.CustomerService.Core.Model.Jobs
 
             // Status starts Open, Type starts HomeService and IsPaid starts false, whatever the
             // inputs.
-            var j = new Job()
+            return new Job()
             {
                 CustomerId = customerId,
                 TechnicianId = technicianId,
@@ -71,8 +71,6 @@ namespace ApplianceRepair.CustomerService.Core.Model.Jobs
                 ReasonForService = reasonForService,
                 Notes = notes
             };
-
-            return j;
         }
 
         public void UpdateAddress(Address address)

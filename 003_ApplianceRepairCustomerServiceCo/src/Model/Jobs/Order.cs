@@ -67,7 +67,7 @@ namespace ApplianceRepair.CustomerService.Core.Model.Jobs
         {
             Guard.ForLessEqualZero(jobId, nameof(jobId));
 
-            var j = new Order
+            return new Order
             {
                 JobId = jobId,
                 TaxableLabor = taxableLabor, 
@@ -80,8 +80,6 @@ namespace ApplianceRepair.CustomerService.Core.Model.Jobs
                 TotalCost = totalCost,
                 _payments = payments
             };
-
-            return j;
         }
 
         /// <summary>
